@@ -91,6 +91,7 @@ namespace Swap
             // The dialog edits a copy of the lines, so the step keeps its own until OK.
             f.ProgramCode.Clear();
             f.ProgramCode.AddRange(this.ProgramCode.ToStringArray());
+            f.Hint = this.Hint;
             DialogResult result = f.ShowDialog();
 
             // Lines and hint are copied back only on OK; any other result leaves the step
@@ -101,6 +102,7 @@ namespace Swap
                 this.ProgramCode.AddRange(f.ProgramCode.ToStringArray());
                 this.Hint = f.Hint;
             }
+            f.Dispose();
             return result;
         }
 

@@ -1,4 +1,4 @@
-// Stand-ins for the editor's libraries and the RCB-4 board: Command.Synchronize prints each frame.
+// Stand-ins for the editor's libraries and the RCB-4 board.
 using System;
 using System.Collections.Generic;
 using System.Drawing;

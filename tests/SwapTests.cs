@@ -53,14 +53,14 @@ public class SwapTests
             timer.Stop();
             Form dialog = Application.OpenForms.OfType<SwapDialog>().Single();
             TextBox[] boxes = dialog.Controls.OfType<TextBox>().ToArray();
-            shown = boxes[0].Text;
+            shown = boxes[0].Text + boxes[1].Text;
             boxes[0].Text = "3,4\n \n5,6";
             boxes[1].Text = "new";
             dialog.Controls.OfType<Button>().First(b => b.Text == button).PerformClick();
         };
         timer.Start();
         Assert.Equal(button, step.ShowDialog().ToString());
-        Assert.Equal("1,2", shown);
+        Assert.Equal("1,2old", shown);
         Assert.Equal(expected, string.Join(" ", step.ProgramCode) + " " + step.Hint);
     }
 
